@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ButtonVideo1 : MonoBehaviour
+{
+    void Start()
+    {
+    }
+}

@@ -1,0 +1,28 @@
+using com.cyborgAssets.inspectorButtonPro;
+using UnityEngine;
+
+public class PopupNotEnoughCoin : PageBase
+{
+    public int CoinValue;
+    public override void Show()
+    {
+        var i = GameController.Level / 5;
+        CoinValue = 200 + (i * 20);
+        base.Show();
+    }
+    public void OnButtonCoinShopClick()
+    {
+        SoundController.Instance.SoundButtonClick();
+        Hide();
+        PageManager.Instance.CoinShopPopup.Show();
+    }
+    public void OnButtonVideoClick()
+    {
+        AdmobManager.Instance.ShowRewardedAds();
+    }
+    public void OnButtonCloseClick()
+    {
+        SoundController.Instance.SoundButtonClick();
+        Hide();
+    }
+}
