@@ -196,7 +196,7 @@ public class GameController : MonoBehaviour
         ResetSpinner();
         Score = 0;
         TimePlay = _duration;
-        State = GameState.Waitting;
+        State = GameState.Stoped;
         UpdateTimeUi();
         _spinner.transform.eulerAngles = Vector3.zero;
         _spinner.ChangeSprite(GameData.Instance.SpritesSpine[GameData.CurrentSpinSelected]);

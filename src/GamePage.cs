@@ -58,7 +58,7 @@ public class GamePage : PageBase
     public override void Show()
     {
         base.Show();
-        if (GameController.PlayMode == PlayMode.TimedSpin)
+        if (GameController.PlayMode == PlayMode.Survival)
         {
             SetTimmedMode();
         }

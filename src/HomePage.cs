@@ -17,7 +17,7 @@ public class HomePage : PageBase
     public void OnButtonTimedClick()
     {
         SoundController.Instance.SoundButtonClick();
-        GameController.PlayMode = PlayMode.TimedSpin;
+        GameController.PlayMode = PlayMode.Survival;
         Play();
     }
     public void OnButtonFreeClick()

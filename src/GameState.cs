@@ -1,0 +1,9 @@
+public enum GameState
+{
+    Waitting,
+    Stoped,
+    Running,
+    Pause,
+    Timeout,
+    Finish
+}

@@ -1,0 +1,7 @@
+public enum PlayMode
+{
+    Survival,
+    TimedSpin,
+    FreeSpin,
+    Toss
+}

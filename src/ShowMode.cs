@@ -1,0 +1,5 @@
+public enum ShowMode
+{
+    PopIn,
+    ZoomOut
+}
