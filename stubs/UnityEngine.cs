@@ -430,18 +430,15 @@ namespace UnityEngine
     public class AudioSource : Component
     {
         public bool loop;
-        public bool isPlaying;
         public float volume = 1;
         public float pitch = 1;
 
         public void Play()
         {
-            isPlaying = true;
         }
 
         public void Stop()
         {
-            isPlaying = false;
         }
     }
 
