@@ -29,9 +29,9 @@ public class PopupNotEnoughLevel : PageBase
     }
     public void OnButtonUnlockCoinClick()
     {
-        GameData.Instance.ListSpins[LevelSelected].LevelUnlock = 0;
         if (GameData.TotalCoin >= GameData.Instance.ListSpins[LevelSelected].CoinsPrice + 500)
         {
+            GameData.Instance.ListSpins[LevelSelected].LevelUnlock = 0;
             Hide();
             GameData.TotalCoin = GameData.TotalCoin - 500;
             PageManager.Instance.SpinnerShopPopup.CheckCoinToBuy();

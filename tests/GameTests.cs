@@ -182,6 +182,8 @@ public class GameTests
         Assert.Contains("[PopupNotEnoughCoin]", Act("tap Next", "tap Buy"));
         Assert.Contains("[PopupNotEnoughLevel]", Act("tap Next", "tap Buy"));
         Assert.Equal(3, PopupNotEnoughLevel.LevelSelected);
+        Assert.Contains("[PopupCoinShop]", Act("tap PopupNotEnoughLevel.OnButtonUnlockCoinClick"));
+        Assert.Equal(15, GameData.Instance.ListSpins[3].LevelUnlock);
         Act("tap Previous", "tap Previous", "tap Previous", "tap Buy");
         Assert.Equal(0, GameData.CurrentSpinSelected);
         Assert.Equal(100, GameData.TotalCoin);
