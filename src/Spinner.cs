@@ -178,13 +178,13 @@ public class Spinner : MonoBehaviour {
                     a1 = GameHelper.GetAngleVector(transform.position, _startPoint);
                     a2 = GameHelper.GetAngleVector(transform.position, _newPosition);
 
-                    float bConSong;
+                    float oppositeAngle;
 
 
                     if (a1 > 180)
                     {
-                        bConSong = a1 - 180;
-                        if (a2 < a1 && a2 > bConSong)
+                        oppositeAngle = a1 - 180;
+                        if (a2 < a1 && a2 > oppositeAngle)
                         {
                             direction = -1;
                         }
@@ -195,9 +195,9 @@ public class Spinner : MonoBehaviour {
                     }
                     else
                     {
-                        bConSong = a1 + 180;
+                        oppositeAngle = a1 + 180;
 
-                        if (a2 > a1 && a2 < bConSong)
+                        if (a2 > a1 && a2 < oppositeAngle)
                         {
                             direction = 1;
                         }
