@@ -66,7 +66,7 @@ public class GameController : MonoBehaviour
 
     private static int _level = 1;
     public static float StarTargetAngle = 2000;
-    static float _target = 2000;
+    static float _target = StarTargetAngle;
 
     public static int Level
     {
