@@ -34,8 +34,7 @@ public class ButtonVideo : MonoBehaviour
 
     void UpdateCoinValue()
     {
-        var level = GameController.Level / 5;
-        _coinValue = 200 + level * 20;
+        _coinValue = 200 + GameController.Level / 5 * 20;
 
         TxtCoinValue.text = _coinValue.ToString();
     }

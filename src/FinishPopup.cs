@@ -12,8 +12,7 @@ public class FinishPopup : PageBase
     {
         _txtResultScore.text = ((int)GameController.Score).ToString();
         base.Show();
-        var word = Words[Random.Range(0, Words.Count)];
-        txtWord.text = word;
+        txtWord.text = Words[Random.Range(0, Words.Count)];
         AdmobManager.Instance.ShowFull(2);
     }
 

@@ -6,8 +6,7 @@ public class PopupNotEnoughCoin : PageBase
     public int CoinValue;
     public override void Show()
     {
-        var i = GameController.Level / 5;
-        CoinValue = 200 + (i * 20);
+        CoinValue = 200 + GameController.Level / 5 * 20;
         base.Show();
     }
     public void OnButtonCoinShopClick()
